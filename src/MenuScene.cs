@@ -103,6 +103,8 @@ public class MenuScene : ClassBase {
 
 		
         FadeIn(0.5f, false );
+
+        UpdateUseIcon();
     }
     public override void LoadEndBGM(string bgm_name, BGM bgm) {
         SingletonMonoBehaviour<cGameMgr>.Instance.LoadBGMComp -= LoadEndBGM;
@@ -204,6 +206,7 @@ public class MenuScene : ClassBase {
                 // The sound plays once however many unlocks happened.
                 if( is_play ) {
                     SingletonMonoBehaviour<cGameMgr>.Instance.SoundMgr.SE_Player.PlayOneShot(Hone);
+                    UpdateUseIcon();
                 }
             }
 
