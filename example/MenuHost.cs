@@ -3,11 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEditor;
 
 /// <summary>
 /// The start: builds the menu scene's objects as the scene file would, sets their fields as its
 /// inspector would, and plays it as the Unity player does. Each empty line read is one click of the
-/// start button.
+/// start button; a line 保存 clicks Encry's 保存 button in the inspector.
 /// </summary>
 public static class MenuHost {
     public static readonly string[] Icons = { "2000", "8200", "21XX", "UV", "800", "7001", "8000", "8008", "2199", "223", "LSCD" };
@@ -18,7 +19,9 @@ public static class MenuHost {
         Print(menu);
         string line;
         while ((line = Console.ReadLine()) != null) {
-            if (line.Length == 0) {
+            if (line == "保存") {
+                Console.WriteLine(Save());
+            } else if (line.Length == 0) {
                 Click(menu);
                 Print(menu);
             }
@@ -78,6 +81,16 @@ public static class MenuHost {
         menu.StartBtn.gameObject.SendMessage("OnPress", true);
         menu.StartBtn.gameObject.SendMessage("OnPress", false);
         Engine.Run(1f);
+    }
+
+    /// <summary>
+    /// Clicks 保存 on the Encry in the inspector; gives the name and size of the file written.
+    /// </summary>
+    public static string Save() {
+        Encry encry = (Encry)UnityEngine.Object.FindObjectOfType(typeof(Encry));
+        Inspector.Draw(encry, "保存");
+        FileInfo file = new FileInfo(SingletonMonoBehaviour<cGameMgr>.Instance.GetAppPath() + "PatchSub" + encry.Ver.ToString("D3") + ".dat");
+        return file.Name + " " + file.Length + " bytes";
     }
 
     public static void Print(MenuScene menu) {

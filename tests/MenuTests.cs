@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using UnityEngine;
 using Xunit;
@@ -193,5 +194,18 @@ public class MenuTests {
         btn.EnableBtn();
         Assert.True(btn.mBox.enabled);
         Assert.Equal(Color.white, btn.NormSprite.color);
+    }
+
+    [Fact]
+    public void SaveButtonWritesThePatchFile() {
+        Fresh();
+        Assert.StartsWith("PatchSub007.dat ", MenuHost.Save());
+        byte[] b = File.ReadAllBytes(Mgr.GetAppPath() + "PatchSub007.dat");
+        Assert.Equal("DEN3_PATCH007\0\0\0", Encoding.ASCII.GetString(b, 0, 16));
+        Assert.All(b.Skip(16).Take(8), x => Assert.InRange(x, 3, 249));
+        byte key = b[16];
+        byte[] path = Encry.ToShiftJis(Mgr.GetAppPath());
+        Assert.Equal(path.Length, BitConverter.ToInt32(b, 24));
+        Assert.Equal(path.Select(x => (byte)(255 - (byte)(x + key))), b.Skip(28));
     }
 }
