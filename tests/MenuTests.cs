@@ -152,7 +152,7 @@ public class MenuTests {
     [Fact]
     public void ShortCdaMatchesNoDisc() {
         MenuScene menu = Fresh();
-        Pick(menu, Folder("Track01.cda", new byte[22]));
+        Pick(menu, Folder("Track01.cda", new byte[22], "Track02.cda", Cda(2, 222)));
         Assert.Equal("", menu.InfoLabel.text);
         Assert.Equal(0u, Mgr.mSaveData.OpenCD);
     }
