@@ -35,7 +35,7 @@ namespace UnityEditor {
             float y = 0;
             foreach (FieldInfo f in target.GetType().GetFields()) {
                 object a = f.GetCustomAttributes(typeof(PropertyAttribute), true).FirstOrDefault();
-                Type drawer = target.GetType().Assembly.GetTypes().FirstOrDefault(t => a != null &&
+                Type drawer = a == null ? null : target.GetType().Assembly.GetTypes().FirstOrDefault(t =>
                     t.GetCustomAttributes(typeof(CustomPropertyDrawer), false).Any(c => ((CustomPropertyDrawer)c).type == a.GetType()));
                 if (drawer != null) {
                     PropertyDrawer d = (PropertyDrawer)Activator.CreateInstance(drawer);
