@@ -48,8 +48,9 @@ public class BGMPlayer : MonoBehaviour {
         }
 		if( PlayTable != null ){
 			// Steps back by the loop length instead of jumping to LoopTime, so the overshoot is
-			// kept. With EndTime 60, LoopTime 12 and time 60.03, playback goes to 12.03.
-			if( Loop_Player.time > PlayTable.EndTime ){
+			// kept. With EndTime 60, LoopTime 12 and time 60.03, playback goes to 12.03. Reaching
+			// EndTime is enough: an EndTime at the clip's length is reached but never passed.
+			if( Loop_Player.time >= PlayTable.EndTime ){
 				Loop_Player.time -= PlayTable.EndTime - PlayTable.LoopTime;
 			}
 		}

@@ -167,10 +167,14 @@ public class MenuTests {
         Engine.Run(1f / 60);
         Assert.Equal(12.03f, player.Loop_Player.time, 3);
 
-        SoundTable to_end = new SoundTable();
+        // No end time: the wrap comes at the clip's end, the furthest the source's time goes.
+        SoundTable to_end = new SoundTable { LoopTime = 0.25f };
         player.Play(clip, to_end, true, 50f);
         Assert.Equal(clip.length, to_end.EndTime);
         Assert.Equal(0.5f, player.Loop_Player.volume);
+        player.Loop_Player.time = clip.length;
+        Engine.Run(1f / 60);
+        Assert.Equal(0.25f, player.Loop_Player.time, 3);
 
         player.Stop(0.5f);
         Engine.Run(0.25f);
