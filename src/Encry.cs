@@ -28,30 +28,34 @@ public class Encry : MonoBehaviour
         FileStream fs = File.Create(wpath);
         BinaryWriter bw = new BinaryWriter(fs, Encoding.ASCII);
 
-        string header = "DEN3_PATCH"+ver.ToString("D3") ;
-        byte[] head_buffer;
-        head_buffer = to_byte( header, 16 );
+        try {
+            string header = "DEN3_PATCH"+ver.ToString("D3") ;
+            byte[] head_buffer;
+            head_buffer = to_byte( header, 16 );
 
-        bw.Write(head_buffer);
+            bw.Write(head_buffer);
 
-        // The key is 3 to 249, because the int overload of Random.Range excludes its upper bound.
-        byte analysis = (byte)UnityEngine.Random.Range( 3, 250 ) ;
-        bw.Write(analysis);
+            // The key is 3 to 249, because the int overload of Random.Range excludes its upper bound.
+            byte analysis = (byte)UnityEngine.Random.Range( 3, 250 ) ;
+            bw.Write(analysis);
 
-	    // Seven filler bytes from the same range follow the key, making eight bytes before the
-	    // length.
-	    byte[] buffer = new byte[7];
-        {
-            for( int i = 0; i < 7; i++ ){
-                buffer[i] = (byte)UnityEngine.Random.Range( 3, 250 );                
+		    // Seven filler bytes from the same range follow the key, making eight bytes before the
+		    // length.
+		    byte[] buffer = new byte[7];
+            {
+                for( int i = 0; i < 7; i++ ){
+                    buffer[i] = (byte)UnityEngine.Random.Range( 3, 250 );                
+                }
             }
-        }
-        bw.Write(buffer);
-        WriteEncryPath(bw, analysis);
+            bw.Write(buffer);
+            WriteEncryPath(bw, analysis);
 
-        bw.Flush();
-        bw.Close();
-        fs.Close();
+            bw.Flush();
+        } finally {
+            // Closed on every path, so a failed write leaves no open handle on the file.
+            bw.Close();
+            fs.Close();
+        }
 
         return true;
     }
