@@ -55,7 +55,7 @@ public class BGMPlayer : MonoBehaviour {
 			}
 		}
 	}
-	public void Play( AudioClip main, SoundTable playtable, bool is_ioop = true, float vol = 100f ){
+	public void Play( AudioClip main, SoundTable playtable, bool is_loop = true, float vol = 100f ){
 		if(main == null){
 			Debug.LogError( "Main Null!!" );
 			return;
@@ -64,7 +64,7 @@ public class BGMPlayer : MonoBehaviour {
 
         Loop_Player.clip = main;
 
-		Loop_Player.loop = is_ioop;
+		Loop_Player.loop = is_loop;
         if (PlayTable != null) {
 			Loop_Player.time = PlayTable.StartTime;
 			// An EndTime of zero or less means play to the end of the clip. This writes into the
@@ -77,7 +77,7 @@ public class BGMPlayer : MonoBehaviour {
         }
         // vol is a percentage, so 100 gives volume 1 and 50 gives 0.5.
         mVol.Set(vol / 100f);
-        Loop_Player.volume = Loop_Player.volume = mVol.Get();
+        Loop_Player.volume = mVol.Get();
 		Loop_Player.Play();
 
         toStop = false;
@@ -107,7 +107,7 @@ public class BGMPlayer : MonoBehaviour {
 			}
 			Debug.LogError("No Playng!!");
 			Loop_Player.Play();
-			yield return new WaitForSeconds(0.02f ); ;
+			yield return new WaitForSeconds(0.02f );
 		}
 	}
     public void Vol( float to, float t ) {
