@@ -15,14 +15,14 @@ public class Encry : MonoBehaviour
     public int Ana;
     public string out_path;
     public void Save() {
-        SaveOatchData( Ver );
+        SavePatchData( Ver );
     }
     /// <summary>
     /// Writes PatchSubNNN.dat into the app path in this order: a 16-byte header, one key byte,
     /// seven random bytes, then the path length and the scrambled path. Ver 7 gives
     /// "PatchSub007.dat" with the header "DEN3_PATCH007".
     /// </summary>
-    public bool SaveOatchData( int ver ) {
+    public bool SavePatchData( int ver ) {
         string wpath = SingletonMonoBehaviour<cGameMgr>.Instance.GetAppPath()+"PatchSub"+ver.ToString("D3")+".dat";
         // File.Create overwrites an existing file with the same name.
         FileStream fs = File.Create(wpath);
@@ -30,10 +30,7 @@ public class Encry : MonoBehaviour
 
         try {
             string header = "DEN3_PATCH"+ver.ToString("D3") ;
-            byte[] head_buffer;
-            head_buffer = to_byte( header, 16 );
-
-            bw.Write(head_buffer);
+            bw.Write( to_byte( header, 16 ) );
 
             // The key is 3 to 249, because the int overload of Random.Range excludes its upper bound.
             byte analysis = (byte)UnityEngine.Random.Range( 3, 250 ) ;
@@ -64,7 +61,7 @@ public class Encry : MonoBehaviour
         byte[] p = ToShiftJis( str );
         if( p != null) {
        	    // The length is a 4-byte int counting Shift-JIS bytes, not characters.
-       	    bw.Write( (int)p.Length );
+       	    bw.Write( p.Length );
             byte[] o_buf = _Encry( p , ana );       
             bw.Write(o_buf);
         }
@@ -111,7 +108,7 @@ public class Encry : MonoBehaviour
         for( int i = 0; i < p.Length; i++ ){
             // Each byte becomes 255 minus (byte + key), wrapping at 256. Byte 67 with key 10 gives
             // 255 - 77 = 178, and (255 - 178 - 10) mod 256 recovers 67.
-            o_buf.Add( (byte)(( 255-(byte)( p[i] + analysis ) )) );
+            o_buf.Add( (byte)( 255 - ( p[i] + analysis ) ) );
         }
         return o_buf.ToArray();
     }
