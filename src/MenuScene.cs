@@ -255,9 +255,9 @@ public class MenuScene : ClassBase {
                 tmp.track = fs.ReadByte();
 		        fs.Seek(41, SeekOrigin.Begin);
                 // time is the byte at 41 plus 60 times the byte at 42. Bytes 5 and 3 give 185.
-                int m = fs.ReadByte();
-		        int s = fs.ReadByte() * 60;
-		        tmp.time = m + s;
+                int s = fs.ReadByte();
+		        int m = fs.ReadByte() * 60;
+		        tmp.time = s + m;
 		        fs.Close();
                 cdda.Add(tmp);
 
